@@ -16,7 +16,7 @@ using System.Diagnostics;
 using System.Threading;
 namespace TorviTia {
     public static class GlobalVariables {
-        public static readonly string RepoUrl = "https://repo.example/app-hub/raw/main/";
+        public static readonly string RepoUrl = Environment.GetEnvironmentVariable("TORVITIA_REPO") ?? "https://repo.example/app-hub/raw/main/";
 
         public static WebClient FileDownloader = new WebClient();
         public static ArgumentSet Arguments;
@@ -159,14 +159,14 @@ namespace TorviTia {
             }
             AppManifest Remote = AppManifest.Load(AppManifest.LoadingMode.Remote, new AppInfo { Name = Name, Author = Local.Info.Author });
             if(Remote.Info.Version > Local.Info.Version && BetterConsole.YesNoPrompt($"Update App \"{Name}\"?")) {
-                AppInfo.Remove(GlobalVariables.LoadedConfig.InstalledApps, Remote.Info);
+                Tasks.Uninstall(Name, true);
 
                 Tasks.Install(Name, true);
             }
         }
         public static void BatchUpdate() {
-            for(int Index = 0;Index < GlobalVariables.LoadedConfig.InstalledApps.Count;Index++) {
-                Update(GlobalVariables.LoadedConfig.InstalledApps[Index].Name);
+            foreach(AppInfo App in GlobalVariables.LoadedConfig.InstalledApps.ToArray()) {
+                Update(App.Name);
             }
         }
 
