@@ -30,7 +30,9 @@ namespace TorviTia.Tests {
                 Window.Invoke((MethodInvoker)delegate { Window.NotfiyMenu.MenuItems[2].PerformClick(); });
                 Program.Join();
             }
-            return Config;
+            string Saved = File.ReadAllText(Config + "/Northwind Apps/TorviTia/Config.json");
+            Directory.Delete(Config, true);
+            return Saved;
         }
         static string[] PageTexts(MainWindow Window) {
             return Window.SideBar.Pages[2].Controls.Cast<Control>().Select(delegate (Control Item) { return Item.Text; }).ToArray();
@@ -63,7 +65,7 @@ namespace TorviTia.Tests {
         }
         [Fact]
         public void AppPageInstallsAndUninstalls() {
-            string Config = RunWindow(delegate (MainWindow Window) {
+            string Saved = RunWindow(delegate (MainWindow Window) {
                 Window.SearchBar.Text = "Hello";
                 Click(Window.SearchContainer.Controls[0].Controls[0]);
                 Assert.Equal("TorviTia - HelloWorld", Window.TitleText.Text);
@@ -80,7 +82,7 @@ namespace TorviTia.Tests {
                 Window.SideBar.Buttons[0].PerformClick();
                 Assert.False(Window.SideBar.Buttons[2].Visible);
             });
-            Assert.Contains("\"Name\": \"HelloWorld\"", File.ReadAllText(Config + "/Northwind Apps/TorviTia/Config.json"));
+            Assert.Contains("\"Name\": \"HelloWorld\"", Saved);
         }
         [Fact]
         public void AboutOpensAgainAfterClosing() {
