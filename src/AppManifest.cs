@@ -21,14 +21,17 @@ namespace TorviTia {
             return AppList.Contains(Name);
         }
         public static AppManifest Load(LoadingMode Mode, AppInfo Info) {
-            AppInfo Installed = GlobalVariables.LoadedConfig.InstalledApps.Find(delegate (AppInfo Match) { return Match.Name == Info.Name; });
+            AppInfo Installed = InstalledInfo(Info.Name);
             if(Mode == LoadingMode.Local && Installed != null) {
                 return JSONSerializer.Deserialize<AppManifest>(File.ReadAllText(CrossPlatformFileSystem.GetPath(FolderName.AppData, Installed.Author) + "/" + Info.Name + "/AppManifest.json"));
             }
             return JSONSerializer.Deserialize<AppManifest>(GlobalVariables.FileDownloader.DownloadString(RepoUrl + Info.Name + "/AppManifest.json"));
         }
         public bool Installed() {
-            return GlobalVariables.LoadedConfig.InstalledApps.Exists(delegate (AppInfo Match) { return Match.Name == Info.Name; });
+            return InstalledInfo(Info.Name) != null;
+        }
+        static AppInfo InstalledInfo(string Name) {
+            return GlobalVariables.LoadedConfig.InstalledApps.Find(delegate (AppInfo Match) { return Match.Name == Name; });
         }
     }
 }
