@@ -70,10 +70,10 @@ namespace TorviTia {
                         Description = GlobalVariables.Arguments.Arguments[2]
                     };
 
+                    if(Directory.Exists(Folder + "/" + Manifest.Info.Name)) { Directory.Delete(Folder + "/" + Manifest.Info.Name, true); }
                     string BundlePath = new DirectoryInfo(Folder).Parent.FullName + "/FileBundle.zip";
                     ZipFile.CreateFromDirectory(Folder, BundlePath);
 
-                    if(Directory.Exists(Folder + "/" + Manifest.Info.Name)) { Directory.Delete(Folder + "/" + Manifest.Info.Name, true); }
                     Directory.CreateDirectory(Folder + "/" + Manifest.Info.Name);
                     File.Move(BundlePath, Folder + "/" + Manifest.Info.Name + "/FileBundle.zip");
                     Manifest.Filesize = new FileInfo(Folder + "/" + Manifest.Info.Name + "/FileBundle.zip").Length.ToString();
@@ -228,7 +228,7 @@ namespace TorviTia {
         }
 
         public void PerformSearch(object Sender, EventArgs E) {
-            SearchContainer.Controls.Clear();
+            while(SearchContainer.Controls.Count > 0) { SearchContainer.Controls[0].Dispose(); }
 
             if(((TextBox)Sender).Text == "") { return; }
 
@@ -256,6 +256,7 @@ namespace TorviTia {
 
             AppManifest Info = AppManifest.Load(AppManifest.LoadingMode.Local, new AppInfo { Name = Name });
             byte[] Data = GlobalVariables.FileDownloader.DownloadData(AppManifest.RepoUrl + Name + "/Logo.png");
+            SideBar.Buttons[2].BackgroundImage?.Dispose();
             SideBar.Buttons[2].BackgroundImage = Image.FromStream(new MemoryStream(Data));
 
             SideBar.Pages[2].Controls.Add(new BetterLabel(Info.Info.Name, new Point(20,20), new Size(Width, 20), 14) { TextAlign=ContentAlignment.MiddleLeft});
@@ -289,7 +290,7 @@ namespace TorviTia {
     }
     public static class Tasks {
         public static void CheckForUpdates() {
-            while(Process.GetProcessesByName("Name").Length > 0) { Thread.Sleep(1); }
+            foreach(Process Updater in Process.GetProcessesByName("Update")) { Updater.WaitForExit(); }
 
             if(File.Exists(Path.GetTempPath() + "Update.exe")) {
                 File.Delete(Path.GetTempPath() + "Update.exe");
@@ -297,7 +298,8 @@ namespace TorviTia {
                 File.Delete(Path.GetTempPath() + "MabelMedia.SharpPlus.FileSystem.dll");
             }
 
-            string VersionString = GlobalVariables.FileDownloader.DownloadString(GlobalVariables.RepoUrl + "Online.ver").Trim();
+            string VersionString;
+            try { VersionString = GlobalVariables.FileDownloader.DownloadString(GlobalVariables.RepoUrl + "Online.ver").Trim(); } catch(WebException) { return; }
             Version Online;
             if(!Version.TryParse(VersionString, out Online)) { return; }
             if(Online <= AppInfo.LoadedInfo.Version) { return; }

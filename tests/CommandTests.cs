@@ -16,6 +16,7 @@ namespace TorviTia.Tests {
         public void CreateWritesAnInstallableBundle() {
             using(Hub Hub = new Hub()) {
                 Hub.Publish("Clock", "2.0", "clock.txt");
+                Hub.Publish("Clock", "2.0", "clock.txt");
                 string Manifest = File.ReadAllText(Hub.Repo + "Apps/Clock/AppManifest.json");
                 Assert.Contains("\"Info\":{\"Name\":\"Clock\",\"Version\":\"2.0\",\"Author\":\"Contoso\"},\"Description\":\"About Clock\",\"MainExec\":null", Manifest);
                 Assert.Contains($"\"Filesize\":\"{new FileInfo(Hub.Repo + "Apps/Clock/FileBundle.zip").Length}\"", Manifest);

@@ -43,6 +43,9 @@ namespace TorviTia.Tests {
                 File.WriteAllText(Hub.Repo + "Online.ver", "1.1.8");
                 Assert.Contains("These Are The Commands", Hub.Run("", "help"));
                 Assert.Empty(Directory.GetFiles(Hub.Root + "/tmp"));
+
+                File.Delete(Hub.Repo + "Online.ver");
+                Assert.Contains("These Are The Commands", Hub.Run("", "help"));
             }
         }
     }
