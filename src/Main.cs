@@ -181,7 +181,7 @@ namespace TorviTia {
         public SideBar SideBar;
 
         public NotifyIcon Notify;
-        public ContextMenu NotfiyMenu;
+        public ContextMenu NotifyMenu;
 
         public BetterLabel SearchLabel;
         public TextBox SearchBar;
@@ -203,17 +203,17 @@ namespace TorviTia {
             SideBar.ButtonPressed(0, "Discover");
 
             Notify = new NotifyIcon { Icon = Properties.Resources.LogoIco, Visible = true };
-            NotfiyMenu = new ContextMenu();
-            NotfiyMenu.MenuItems.Add(new MenuItem("About", delegate (object Sender, EventArgs E) {
+            NotifyMenu = new ContextMenu();
+            NotifyMenu.MenuItems.Add(new MenuItem("About", delegate (object Sender, EventArgs E) {
                 if(GlobalVariables.About == null) { GlobalVariables.About = new AboutBox(); }
                 GlobalVariables.About.Show(delegate (object Sender1, FormClosedEventArgs E1) {
                     GlobalVariables.About = new AboutBox();
                 }, Properties.Resources.LogoPng);
             }));
-            NotfiyMenu.MenuItems.Add(new MenuItem("Check For Updates...", delegate (object Sender, EventArgs E) { Tasks.CheckForUpdates(); }));
-            NotfiyMenu.MenuItems.Add(new MenuItem("Exit", delegate (object Sender, EventArgs E) { Close(); }));
+            NotifyMenu.MenuItems.Add(new MenuItem("Check For Updates...", delegate (object Sender, EventArgs E) { Tasks.CheckForUpdates(); }));
+            NotifyMenu.MenuItems.Add(new MenuItem("Exit", delegate (object Sender, EventArgs E) { Close(); }));
 
-            Notify.ContextMenu = NotfiyMenu;
+            Notify.ContextMenu = NotifyMenu;
 
             Icon = Properties.Resources.LogoIco;
 

@@ -27,7 +27,7 @@ namespace TorviTia.Tests {
             try {
                 Window.Invoke((MethodInvoker)delegate { Steps(Window); });
             } finally {
-                Window.Invoke((MethodInvoker)delegate { Window.NotfiyMenu.MenuItems[2].PerformClick(); });
+                Window.Invoke((MethodInvoker)delegate { Window.NotifyMenu.MenuItems[2].PerformClick(); });
                 Program.Join();
             }
             string Saved = File.ReadAllText(Config + "/Northwind Apps/TorviTia/Config.json");
@@ -87,12 +87,12 @@ namespace TorviTia.Tests {
         [Fact]
         public void AboutOpensAgainAfterClosing() {
             RunWindow(delegate (MainWindow Window) {
-                Window.NotfiyMenu.MenuItems[0].PerformClick();
+                Window.NotifyMenu.MenuItems[0].PerformClick();
                 AboutBox First = GlobalVariables.About;
                 Assert.True(First.Visible);
                 Assert.Contains(First.Controls.Cast<Control>(), delegate (Control Item) { return Item.Text == "TorviTia v1.1.8 By Northwind Apps"; });
                 First.Close();
-                Window.NotfiyMenu.MenuItems[0].PerformClick();
+                Window.NotifyMenu.MenuItems[0].PerformClick();
                 Assert.NotSame(First, GlobalVariables.About);
                 Assert.True(GlobalVariables.About.Visible);
                 GlobalVariables.About.Close();
