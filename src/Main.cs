@@ -254,19 +254,19 @@ namespace TorviTia {
             this.TitleText.Text = $"{AppInfo.LoadedInfo.Name} - {Name}";
 
 
-            AppManifest Info = AppManifest.Load(AppManifest.LoadingMode.Local, new AppInfo { Name = Name });
+            AppManifest Manifest = AppManifest.Load(AppManifest.LoadingMode.Local, new AppInfo { Name = Name });
             byte[] Data = GlobalVariables.FileDownloader.DownloadData(AppManifest.RepoUrl + Name + "/Logo.png");
             SideBar.Buttons[2].BackgroundImage?.Dispose();
             SideBar.Buttons[2].BackgroundImage = Image.FromStream(new MemoryStream(Data));
 
-            SideBar.Pages[2].Controls.Add(new BetterLabel(Info.Info.Name, new Point(20,20), new Size(Width, 20), 14) { TextAlign=ContentAlignment.MiddleLeft});
-            SideBar.Pages[2].Controls.Add(new BetterLabel($"By {Info.Info.Author}", new Point(20, 35), new Size(Width, 20), 10) { TextAlign = ContentAlignment.MiddleLeft });
-            SideBar.Pages[2].Controls.Add(new BetterLabel(Info.Info.Version.Stringify() ?? "", new Point(20, 50), new Size(Width, 20), 8) { TextAlign = ContentAlignment.MiddleLeft });
-            SideBar.Pages[2].Controls.Add(new BetterLabel(Info.Description, new Point(20, 80), new Size(Width, 20), 12) { TextAlign = ContentAlignment.MiddleLeft });
-            SideBar.Pages[2].Controls.Add(new BetterLabel("File Size: " + (Info.Installed() ? Info.Filesize : "Not Installed"), new Point(20, 120), new Size(Width, 20), 12) { TextAlign = ContentAlignment.MiddleLeft });
+            SideBar.Pages[2].Controls.Add(new BetterLabel(Manifest.Info.Name, new Point(20,20), new Size(Width, 20), 14) { TextAlign=ContentAlignment.MiddleLeft});
+            SideBar.Pages[2].Controls.Add(new BetterLabel($"By {Manifest.Info.Author}", new Point(20, 35), new Size(Width, 20), 10) { TextAlign = ContentAlignment.MiddleLeft });
+            SideBar.Pages[2].Controls.Add(new BetterLabel(Manifest.Info.Version.Stringify() ?? "", new Point(20, 50), new Size(Width, 20), 8) { TextAlign = ContentAlignment.MiddleLeft });
+            SideBar.Pages[2].Controls.Add(new BetterLabel(Manifest.Description, new Point(20, 80), new Size(Width, 20), 12) { TextAlign = ContentAlignment.MiddleLeft });
+            SideBar.Pages[2].Controls.Add(new BetterLabel("File Size: " + (Manifest.Installed() ? Manifest.Filesize : "Not Installed"), new Point(20, 120), new Size(Width, 20), 12) { TextAlign = ContentAlignment.MiddleLeft });
 
             SideBar.Pages[2].Controls.Add(new BetterButton(new Point(20, 140), new Size(100, 30), "", delegate (object Sender, EventArgs E) {
-                if(Info.Installed()) { Tasks.Uninstall(Name, false); }
+                if(Manifest.Installed()) { Tasks.Uninstall(Name, false); }
                 else { Tasks.Install(Name, false); }
                 LoadPage(Name);
             }) { BackColor=Color.Black });
